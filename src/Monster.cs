@@ -35,7 +35,8 @@ public class Monster : MonoBehaviour {
         {
             gameObject.transform.LookAt(player.transform);
 
-            gameObject.transform.position = new Vector3(player.coordinates.Dequeue().x, 0, player.coordinates.Dequeue().z);
+            nextPos = player.coordinates.Dequeue();
+            gameObject.transform.position = new Vector3(nextPos.x, 0, nextPos.z);
 
 
             time = 0;
