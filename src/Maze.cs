@@ -10,16 +10,13 @@ public class Maze : MonoBehaviour {
 	public MazePassage passagePrefab;
 	public MazeWall wallPrefab;
 
-	private MazeCell[,] cells;
-
 	/// <summary>
-	/// Lays every cell, then carves a perfect maze depth first: a passage into each cell not yet
-	/// reached, a wall towards one already reached and along the border. It lays the whole maze
-	/// before it ends, without waiting a frame.
+	/// Carves a perfect maze depth first, without waiting a frame: a passage into each cell not
+	/// yet reached, a wall towards one reached and along the border.
 	/// </summary>
 	public IEnumerator Generate ()
 	{
-		cells = new MazeCell[size.x, size.z];
+		MazeCell[,] cells = new MazeCell[size.x, size.z];
 		for (int x = 0; x < size.x; x++) {
 			for (int z = 0; z < size.z; z++) {
 				MazeCell cell = Instantiate(cellPrefab) as MazeCell;

@@ -2,9 +2,6 @@ using UnityEngine;
 
 namespace UnityStandardAssets.Characters.FirstPerson
 {
-    /// <summary>
-    /// Turns with the mouse, walks with WASD and records its path in the inherited coordinates.
-    /// </summary>
     public class FirstPersonController : PlayerCoordinates
     {
         public float walkSpeed = 5f;
