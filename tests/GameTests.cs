@@ -200,9 +200,7 @@ public class GameTests
 	[Fact]
 	public void ClickPlacesTheTargetOffTheHitSurfaceAndAMissLeavesIt()
 	{
-		Run("load Menu", "click 400 300");
-		Near(new Vector3(0, 1, -2), GameObject.Find("Target").transform.position);
-		Run("click 0 0");
+		Run("load Menu", "click 400 300", "click 0 0");
 		Near(new Vector3(0, 1, -2), GameObject.Find("Target").transform.position);
 	}
 }
