@@ -83,7 +83,7 @@ public static class Program
 			CameraSwitch cameras = new GameObject("Cameras").AddComponent<CameraSwitch>();
 			cameras.objects = new[] { new GameObject("Camera 1"), new GameObject("Camera 2") };
 			cameras.objects[1].SetActive(false);
-			cameras.text = Label("Camera Name", "");
+			cameras.text = Label("Camera Name");
 			new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>().transform.position = new Vector3(0, 1, -10);
 			Collider board = new GameObject("Board").AddComponent<Collider>();
 			board.size = new Vector3(10, 10, 1);
@@ -107,10 +107,10 @@ public static class Program
 			manager.playerPrefab.gameObject.tag = "Player";
 			manager.monsterPrefab = Prefab<Monster>("Monster", true);
 			manager.keys = Enumerable.Repeat(Prefab<KeysPrefab>("Key", true), 13).ToArray();
-			manager.Instructions1 = Label("Instructions1", "P: play/pause, WASD: walk, mouse: turn, R: new maze");
-			manager.Instructions2 = Label("Instructions2", "Collect 13 keys; the monster follows your path");
-			manager.KeysCollected = Label("KeysCollected", "Keys Collected: 0");
-			manager.timer = Label("timer", "");
+			manager.Instructions1 = Label("Instructions1");
+			manager.Instructions2 = Label("Instructions2");
+			manager.KeysCollected = Label("KeysCollected");
+			manager.timer = Label("timer");
 			manager.timeLeft = 60;
 			manager.audio1 = new AudioClip { name = "key" };
 			new GameObject("Reset").AddComponent<LevelReset>();
@@ -129,10 +129,5 @@ public static class Program
 		return prefab.AddComponent<T>();
 	}
 
-	static Text Label(string name, string text)
-	{
-		Text label = new GameObject(name).AddComponent<Text>();
-		label.text = text;
-		return label;
-	}
+	static Text Label(string name) => new GameObject(name).AddComponent<Text>();
 }

@@ -151,12 +151,11 @@ public class GameManager : MonoBehaviour {
         yield return StartCoroutine(mazeInstance.Generate());
         playerInstance = Instantiate(playerPrefab) as FirstPersonController;
 
-        // Integer Random.Range excludes its maximum, so each coordinate is a whole number from 0
-        // to size-1.
-        playerInstance.transform.position = new Vector3(Random.Range(0, mazeInstance.size.x) , 0.53f, Random.Range(0, mazeInstance.size.z) );   
+        // Integer Random.Range excludes its maximum, so the player lands on a cell's centre.
+        playerInstance.transform.position = new Vector3(Random.Range(0, mazeInstance.size.x) - mazeInstance.size.x * 0.5f + 0.5f, 0.53f, Random.Range(0, mazeInstance.size.z) - mazeInstance.size.z * 0.5f + 0.5f);
 
         monsterInstance = Instantiate(monsterPrefab) as Monster;
-        monsterInstance.transform.position = new Vector3(Random.Range(0, mazeInstance.size.x), 0, Random.Range(0, mazeInstance.size.z));
+        monsterInstance.transform.position = new Vector3(Random.Range(0, mazeInstance.size.x) - mazeInstance.size.x * 0.5f + 0.5f, 0, Random.Range(0, mazeInstance.size.z) - mazeInstance.size.z * 0.5f + 0.5f);
 
         monsterInstance.setActiveToFalse();
 
@@ -191,6 +190,11 @@ public class GameManager : MonoBehaviour {
         // Stops a generation still in progress before destroying the maze it is filling.
         StopAllCoroutines();
         Destroy(mazeInstance.gameObject);
+        Destroy(monsterInstance.gameObject);
+        foreach (KeysPrefab key in FindObjectsOfType<KeysPrefab>())
+        {
+            Destroy(key.gameObject);
+        }
         // The player may already have been destroyed by the monster.
         if (playerInstance != null)
         {
@@ -198,7 +202,7 @@ public class GameManager : MonoBehaviour {
         }
         StartCoroutine(BeginGame());
         collectedAmount = 0;
-        
+        timeAfterStart = 0f;
     }
 
 

@@ -17,7 +17,7 @@ public class Monster : MonoBehaviour {
     void Start () {
         // Start runs when the monster is first enabled, so this position replaces the one
         // GameManager set at spawn.
-        this.gameObject.transform.position = new Vector3(UnityEngine.Random.Range(0, sizeX) , 0 , UnityEngine.Random.Range(0, sizeZ));
+        this.gameObject.transform.position = new Vector3(UnityEngine.Random.Range(0, sizeX) - sizeX * 0.5f + 0.5f, 0 , UnityEngine.Random.Range(0, sizeZ) - sizeZ * 0.5f + 0.5f);
     }
 
     // Update is called once per frame

@@ -38,6 +38,7 @@ public class GameTests
 		Assert.Equal((400, 0, 13), (All<MazeCell>().Length, All<Monster>().Length, All<KeysPrefab>().Length));
 		Assert.Equal((true, false, 0f, CursorLockMode.None), Pages);
 		Assert.Equal((type, intensity), (Player.GetComponent<Light>().type, Player.GetComponent<Light>().intensity));
+		Assert.Contains(All<MazeCell>(), c => c.transform.position == Player.transform.position - new Vector3(0, 0.53f, 0));
 	}
 
 	[Fact]
@@ -54,13 +55,13 @@ public class GameTests
 	}
 
 	[Fact]
-	public void RBuildsANewMazeAndPlayer()
+	public void RBuildsANewMazePlayerHiddenMonsterAndKeys()
 	{
-		Run("load Novice");
+		Run("load Intermediate", "press P", "frames 1830");
 		(Maze maze, FirstPersonController player) = (All<Maze>()[0], Player);
 		Run("press R", "frames 1");
 		Assert.True(maze == null && player == null && Player != null);
-		Assert.Equal((400, "Novice"), (All<MazeCell>().Length, Scene));
+		Assert.Equal((400, 0, 13, "Intermediate"), (All<MazeCell>().Length, All<Monster>().Length, All<KeysPrefab>().Length, Scene));
 	}
 
 	[Fact]

@@ -39,7 +39,7 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		// Stand-in only: set by the example, the one-frame ones cleared by the frame loop.
+		// Stand-in only: set by the example.
 		public static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
 		public static float mouseX;
 		public static Vector3 mousePosition;
@@ -117,7 +117,6 @@ namespace UnityEngine
 	public struct Ray
 	{
 		public Vector3 origin, direction;
-		public Ray(Vector3 origin, Vector3 direction) => (this.origin, this.direction) = (origin, direction);
 	}
 
 	public struct RaycastHit
@@ -139,7 +138,7 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 pos)
 		{
 			float f = (float)Math.Tan(Math.PI / 6) / 300;
-			return new Ray(transform.position, transform.localRotation * new Vector3((pos.x - 400) * f, (pos.y - 300) * f, 1));
+			return new Ray { origin = transform.position, direction = transform.localRotation * new Vector3((pos.x - 400) * f, (pos.y - 300) * f, 1) };
 		}
 	}
 
@@ -222,7 +221,7 @@ namespace UnityEngine.UI
 {
 	public class Text : Component
 	{
-		public string text;
+		public string text = "";
 	}
 }
 
