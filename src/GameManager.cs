@@ -146,15 +146,15 @@ public class GameManager : MonoBehaviour {
 
     private IEnumerator BeginGame()
     {
-        mazeInstance = Instantiate(mazePrefab) as Maze;
+        mazeInstance = Instantiate(mazePrefab);
         // The player is spawned only once maze generation has finished.
         yield return StartCoroutine(mazeInstance.Generate());
-        playerInstance = Instantiate(playerPrefab) as FirstPersonController;
+        playerInstance = Instantiate(playerPrefab);
 
         // Integer Random.Range excludes its maximum, so the player lands on a cell's centre.
         playerInstance.transform.position = new Vector3(Random.Range(0, mazeInstance.size.x) - mazeInstance.size.x * 0.5f + 0.5f, 0.53f, Random.Range(0, mazeInstance.size.z) - mazeInstance.size.z * 0.5f + 0.5f);
 
-        monsterInstance = Instantiate(monsterPrefab) as Monster;
+        monsterInstance = Instantiate(monsterPrefab);
         monsterInstance.transform.position = new Vector3(Random.Range(0, mazeInstance.size.x) - mazeInstance.size.x * 0.5f + 0.5f, 0, Random.Range(0, mazeInstance.size.z) - mazeInstance.size.z * 0.5f + 0.5f);
 
         monsterInstance.setActiveToFalse();
@@ -210,9 +210,9 @@ public class GameManager : MonoBehaviour {
     {
         for (int i = 0; i < keys.Length; i++)
         {
-            KeysPrefab part = Instantiate(keys[i]) as KeysPrefab;
+            KeysPrefab part = Instantiate(keys[i]);
             //Moving prefabs
-            part.transform.position = new Vector3(UnityEngine.Random.Range(0, mazeInstance.size.x) - mazeInstance.size.x * 0.5f + 0.5f, 0.53f, UnityEngine.Random.Range(0, mazeInstance.size.z) - mazeInstance.size.z * 0.5f + 0.5f);
+            part.transform.position = new Vector3(Random.Range(0, mazeInstance.size.x) - mazeInstance.size.x * 0.5f + 0.5f, 0.53f, Random.Range(0, mazeInstance.size.z) - mazeInstance.size.z * 0.5f + 0.5f);
             part.name = "Key " + part.transform.position.x + ", " + part.transform.position.z;
         }
     }
@@ -243,7 +243,7 @@ public class GameManager : MonoBehaviour {
     {
         // The player sets collectedKey on each pickup, and clearing it here makes each pickup
         // count once.
-        if (playerInstance.collectedKey == true)
+        if (playerInstance.collectedKey)
         {
             collectedAmount++;
             playerInstance.collectedKey = false;

@@ -19,7 +19,7 @@ public class Maze : MonoBehaviour {
 		MazeCell[,] cells = new MazeCell[size.x, size.z];
 		for (int x = 0; x < size.x; x++) {
 			for (int z = 0; z < size.z; z++) {
-				MazeCell cell = Instantiate(cellPrefab) as MazeCell;
+				MazeCell cell = Instantiate(cellPrefab);
 				cell.coordinates = new IntVector2(x, z);
 				cell.name = "Maze Cell " + x + ", " + z;
 				cell.transform.parent = transform;
