@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using UnityStandardAssets.Characters.FirstPerson;
 
 /// <summary>
@@ -17,7 +16,7 @@ public class Monster : MonoBehaviour {
     void Start () {
         // Start runs when the monster is first enabled, so this position replaces the one
         // GameManager set at spawn.
-        this.gameObject.transform.position = new Vector3(UnityEngine.Random.Range(0, sizeX) - sizeX * 0.5f + 0.5f, 0 , UnityEngine.Random.Range(0, sizeZ) - sizeZ * 0.5f + 0.5f);
+        this.gameObject.transform.position = new Vector3(Random.Range(0, sizeX) - sizeX * 0.5f + 0.5f, 0 , Random.Range(0, sizeZ) - sizeZ * 0.5f + 0.5f);
     }
 
     // Update is called once per frame
