@@ -210,10 +210,10 @@ public class GameManager : MonoBehaviour {
     {
         for (int i = 0; i < keys.Length; i++)
         {
-            KeysPrefab part = Instantiate(keys[i]);
+            KeysPrefab key = Instantiate(keys[i]);
             //Moving prefabs
-            part.transform.position = new Vector3(Random.Range(0, mazeInstance.size.x) - mazeInstance.size.x * 0.5f + 0.5f, 0.53f, Random.Range(0, mazeInstance.size.z) - mazeInstance.size.z * 0.5f + 0.5f);
-            part.name = "Key " + part.transform.position.x + ", " + part.transform.position.z;
+            key.transform.position = new Vector3(Random.Range(0, mazeInstance.size.x) - mazeInstance.size.x * 0.5f + 0.5f, 0.53f, Random.Range(0, mazeInstance.size.z) - mazeInstance.size.z * 0.5f + 0.5f);
+            key.name = "Key " + key.transform.position.x + ", " + key.transform.position.z;
         }
     }
 
